@@ -26,13 +26,14 @@ namespace UnityEngine {
 			Time.frame++;
 			Time.deltaTime = 1F / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
 			Time.clock += Time.deltaTime;
-			foreach (MonoBehaviour b in Behaviours ()) {
+			List<MonoBehaviour> behaviours = Behaviours ();
+			foreach (MonoBehaviour b in behaviours) {
 				if (!b.started && b.gameObject.activeSelf) {
 					b.started = true;
 					b.Call ("Start");
 				}
 			}
-			foreach (MonoBehaviour b in Behaviours ()) {
+			foreach (MonoBehaviour b in behaviours) {
 				if (b.started && b.gameObject.activeSelf) {
 					b.Call ("Update");
 				}
