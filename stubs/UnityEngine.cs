@@ -1,7 +1,7 @@
 // A plain stand-in for the Unity engine, its renderer and physics and the phone's sensors: not the engine, only
 // the members that the scripts of src/ call, with just enough of a frame loop (lifecycle messages, coroutines,
-// time, device input, Instantiate/Destroy) for them to run for real. Members marked *host* are not Unity's:
-// they do the host's part (the scene's builder, the example and the tests).
+// time, device input, Instantiate/Destroy) for them to run for real. Members marked *host* are not called by
+// src/: they serve the host's part (the scene's builder, the example and the tests).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -264,7 +264,7 @@ namespace UnityEngine {
 		Quaternion localRot = Quaternion.identity;
 		Transform parentTransform;
 
-		/// <summary>*host* The world rotation: the parent's, then the local one.</summary>
+		/// <summary>The world rotation: the parent's, then the local one.</summary>
 		public Quaternion rotation {
 			get { return parentTransform == null ? localRot : parentTransform.rotation * localRot; }
 			set { localRot = parentTransform == null ? value : (Quaternion)Num.Quaternion.Inverse (parentTransform.rotation) * value; }
