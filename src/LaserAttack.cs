@@ -24,6 +24,8 @@ public class LaserAttack : MonoBehaviour {
 	private EnemyTypes typeLockedOn;
 	private bool lockOn;
 	private bool lockOnPlay;
+	private int lockCount;
+	private int lockCountPlay;
 	#endregion
 	
 	#region Start
@@ -59,13 +61,13 @@ public class LaserAttack : MonoBehaviour {
 			
 			lockOn = true;
 			alienLock = col.transform;
-			// Each entry starts a new timer. The timer checks lockOn, not which target is held.
-			StartCoroutine (StartBlastTimer ());
+			// Each entry starts a new timer, which fires only while this entry's lock is held.
+			StartCoroutine (StartBlastTimer (++lockCount));
 		}
 		
 		if (col.transform.name.StartsWith ("PlayAgain")) {
 			lockOnPlay = true;
-			StartCoroutine (StartPlayAgainTimer ());
+			StartCoroutine (StartPlayAgainTimer (++lockCountPlay));
 		}
 	}
 	#endregion
@@ -75,7 +77,7 @@ public class LaserAttack : MonoBehaviour {
 		if (col.transform.Equals (alienLock) && lockOn == true) {
 			lockOn = false;
 			alienLock = null;
-			StartCoroutine (StartBlastTimer ());
+			StartCoroutine (StartBlastTimer (lockCount));
 		}
 		
 		if (col.transform.name.StartsWith ("PlayAgain") && lockOnPlay == true) {
@@ -88,12 +90,12 @@ public class LaserAttack : MonoBehaviour {
 	/// <summary>
 	/// Mirrors StartBlastTimer but raises OnPlayAgain instead of destroying anything.
 	/// </summary>
-	private System.Collections.IEnumerator StartPlayAgainTimer() {
+	private System.Collections.IEnumerator StartPlayAgainTimer(int lockNumber) {
 		yield return new WaitForSeconds (0.5f);
-		if (lockOnPlay == true) {
+		if (lockOnPlay == true && lockNumber == lockCountPlay) {
 			Tech2.SetActive(true);
 			yield return new WaitForSeconds (0.5f);
-			if (lockOnPlay == true) {
+			if (lockOnPlay == true && lockNumber == lockCountPlay) {
 				Tech3.SetActive (true);
 				// Cleared before the event, so other pending replay timers find it false and do
 				// nothing.
@@ -110,13 +112,13 @@ public class LaserAttack : MonoBehaviour {
 	#endregion
 	
 	#region StartBlastTimer
-	private System.Collections.IEnumerator StartBlastTimer() {
+	private System.Collections.IEnumerator StartBlastTimer(int lockNumber) {
 		// Tech2 shows at 0.5 s and the kill lands at 1 s. Both indicators clear 0.5 s after that.
 		yield return new WaitForSeconds (0.5f);
-		if (lockOn == true) {
+		if (lockOn == true && lockNumber == lockCount && alienLock != null) {
 			Tech2.SetActive(true);
 			yield return new WaitForSeconds (0.5f);
-			if (lockOn == true) {
+			if (lockOn == true && lockNumber == lockCount && alienLock != null) {
 				Tech3.SetActive (true);
 				// Cleared before the destroy, so other pending blast timers find it false and do
 				// nothing.

@@ -96,6 +96,25 @@ namespace UnityEngine {
 			g.SetActive (false);
 			Host.scene.Remove (g);
 		}
+
+		/// <summary>
+		/// A destroyed object, or a component of one, equals null.
+		/// </summary>
+		public static bool operator == (Object a, Object b) {
+			return ReferenceEquals (Alive (a), Alive (b));
+		}
+
+		public static bool operator != (Object a, Object b) {
+			return !(a == b);
+		}
+
+		static Object Alive (Object obj) {
+			GameObject g = obj is Component ? ((Component)obj).gameObject : obj as GameObject;
+			return g is null || Host.scene.Contains (g) ? obj : null;
+		}
+
+		public override bool Equals (object other) { return base.Equals (other); }
+		public override int GetHashCode () { return base.GetHashCode (); }
 	}
 	#endregion
 
