@@ -94,6 +94,7 @@ namespace UnityEngine {
 		public static void Destroy (Object obj) {
 			GameObject g = (GameObject)obj;
 			g.SetActive (false);
+			g.destroyed = true;
 			Host.scene.Remove (g);
 		}
 
@@ -110,7 +111,7 @@ namespace UnityEngine {
 
 		static Object Alive (Object obj) {
 			GameObject g = obj is Component ? ((Component)obj).gameObject : obj as GameObject;
-			return g is null || Host.scene.Contains (g) ? obj : null;
+			return g is null || !g.destroyed ? obj : null;
 		}
 
 		public override bool Equals (object other) { return base.Equals (other); }
@@ -121,6 +122,7 @@ namespace UnityEngine {
 	#region GameObject
 	public class GameObject : Object {
 		internal readonly List<Component> components = new List<Component> ();
+		internal bool destroyed;
 		bool active = true;
 
 		public GameObject (string name) {
