@@ -123,7 +123,7 @@ public class LaserAttack : MonoBehaviour {
 				// Cleared before the destroy, so other pending blast timers find it false and do
 				// nothing.
 				lockOn = false;
-				GameObject explode = Instantiate (Explosion, alienLock.position, Quaternion.identity) as GameObject;
+				Instantiate (Explosion, alienLock.position, Quaternion.identity);
 				Destroy (alienLock.gameObject);
 				if (OnEnemyKilled != null) {
 					OnEnemyKilled (typeLockedOn);
