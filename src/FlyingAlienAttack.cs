@@ -33,7 +33,7 @@ public class FlyingAlienAttack : MonoBehaviour {
 		// Facing the origin at its own height makes right tangent, so each step drifts it around
 		// the player.
 		_t.LookAt (new Vector3 (0,_t.position.y,0));
-		_t.transform.position += _t.right * 0.008f;
+		_t.position += _t.right * 0.008f;
 		
 		if (_t.position.y > 30 && destroyLock == false) {
 			destroyLock = true;
