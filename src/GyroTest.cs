@@ -10,8 +10,8 @@ public class GyroTest : MonoBehaviour {
 	private void Start () {
 		gyro = Input.gyro;
 		gyro.enabled = true;
-		// 0.0166666675 s is one frame at 60 fps.
-		gyro.updateInterval = 0.0166666675f;
+		// One frame at 60 fps.
+		gyro.updateInterval = 1F / 60F;
 	}
 	#endregion
 	

@@ -48,7 +48,7 @@ public class GyroscopeCamera : MonoBehaviour {
 			//Gyroscope Object
 			gyro = Input.gyro;
 			gyro.enabled = true;
-			gyro.updateInterval = 0.0166666675f;
+			gyro.updateInterval = 1F / 60F;
 		}
 	}
 	#endregion
