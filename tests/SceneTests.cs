@@ -5,7 +5,7 @@ using Xunit;
 using static Frames;
 
 /// <summary>
-/// The jobs that live in the game's scene, loaded as the example loads it.
+/// What the game's scene does, loaded as the example loads it.
 /// </summary>
 public class SceneTests {
 	readonly MenuSystemController menu;

@@ -5,7 +5,7 @@ using Xunit;
 using static Frames;
 
 /// <summary>
-/// The jobs of single scripts, each on a GameObject of its own, run by the frame loop.
+/// What single scripts do, each on a GameObject of its own, run by the frame loop.
 /// </summary>
 public class ScriptTests {
 
